@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace RENNOVEL.MicroStation.RibbonConvertor;
+
+/// <summary>
+/// Interaction logic for App.xaml
+/// </summary>
+public partial class App
+{
+}

@@ -1,0 +1,137 @@
+using System.Windows;
+using System.IO;
+
+using System.Collections.ObjectModel;
+
+using RENNOVEL.MicroStation.RibbonTransform;
+using Microsoft.Win32;
+
+namespace RENNOVEL.MicroStation.RibbonConvertor;
+
+/// <summary>
+/// Interaction logic for MainWindow.xaml
+/// </summary>
+public partial class MainWindow : Window
+{
+    internal ObservableCollection<FilePair> XmlFilenames { get; set; }
+
+
+    /// <summary>
+    /// Initialize the main display.
+    /// </summary>
+    public MainWindow()
+    {
+        InitializeComponent();
+        XmlFilenames = new ObservableCollection<FilePair>();
+        DataContext = this;
+        // The list binds to this collection, so adds and removes show without a manual refresh.
+        fileList.ItemsSource = XmlFilenames;
+    }
+
+
+    private void closeButton_Click(object sender, RoutedEventArgs e)
+    {
+        this.Close();
+    }
+
+    private void processFilesButton_Click(object sender, RoutedEventArgs e)
+    {
+        int written = 0;
+        for (int ptr = 0; ptr < this.XmlFilenames.Count; ptr++)
+        {
+            var pair = this.XmlFilenames[ptr];
+            // Pairs missing either path are skipped and not counted in the reported total.
+            if (pair?.SourceFile != null && pair?.DestinationFile != null)
+            {
+                // Runs on the UI thread, and an exception from any pair stops the loop before the
+                // message is shown.
+                Transformer.Transform(pair.SourceFile, pair.DestinationFile);
+                written++;
+            }
+        }
+        MessageBox.Show($"Processing {written} files complete.");
+    }
+
+    private void removeSelectedItemButton_Click(object sender, RoutedEventArgs e)
+    {
+        // Removes by reference, so with duplicate pairs only the selected instance is removed.
+        var index = fileList.SelectedItem as FilePair;
+        if (index != null)
+        {
+            this.XmlFilenames.Remove(index);
+        }
+    }
+
+    private void addFileButton_Click(object sender, RoutedEventArgs e)
+    {
+        var source = sourceFileTextBox.Text;
+        // File.Exists also returns false for an empty string, so an empty box is rejected here.
+        if (source == null || !File.Exists(source))
+        {
+            MessageBox.Show("The current source file name does not exist.");
+            sourceFileTextBox.Focus();
+            return;
+        }
+        var destination = outputFileTextBox.Text;
+        if (string.IsNullOrEmpty(destination))
+        {
+            MessageBox.Show("The output file name shoud have a value.");
+            outputFileTextBox.Focus();
+            return;
+        }
+        if (!Path.IsPathFullyQualified(destination))
+        {
+            // A relative output name is placed beside the source file, so "out.xml" for
+            // "C:\a\in.xml" becomes "C:\a\out.xml".
+            destination = Path.Join(Path.GetDirectoryName(source), destination);
+        }
+        this.XmlFilenames.Add(new FilePair() { SourceFile = source, DestinationFile = destination });
+    }
+
+    private void outputFileBrowseButton_Click(object sender, RoutedEventArgs e)
+    {
+        BrowseForSaveFile(outputFileTextBox);
+    }
+
+    private void sourceFileBrowseButton_Click(object sender, RoutedEventArgs e)
+    {
+        BrowseForOpenFile(sourceFileTextBox);
+        if (string.IsNullOrEmpty(this.outputFileTextBox.Text))
+        {
+            // Prefills the output with the source's bare file name, which the relative-path rule
+            // in addFileButton_Click then puts in the source folder.
+            this.outputFileTextBox.Text = Path.GetFileName(sourceFileTextBox.Text);
+        }
+    }
+
+    #region mandatory Chooser code
+    private void BrowseForOpenFile(System.Windows.Controls.TextBox fileTextBox)
+    {
+        OpenFileDialog openFileDialog = new OpenFileDialog();
+
+        openFileDialog.Filter = "XML Files|*.xml";
+        // Files need to exist
+        openFileDialog.CheckFileExists = true;
+        // Files need to exist,and resolve links.
+        openFileDialog.DereferenceLinks = true;
+        // Path needs to exist.  
+        openFileDialog.CheckPathExists = true;
+        if (openFileDialog.ShowDialog() == true)
+            fileTextBox.Text = openFileDialog.FileName;
+    }
+
+    private void BrowseForSaveFile(System.Windows.Controls.TextBox fileTextBox)
+    {
+        SaveFileDialog openFileDialog = new SaveFileDialog();
+
+        openFileDialog.Filter = "XML Files|*.xml";
+        // Files don't need to exist to save
+        // Resolve links.
+        openFileDialog.DereferenceLinks = true;
+        // Path needs to exist.  
+        openFileDialog.CheckPathExists = true;
+        if (openFileDialog.ShowDialog() == true)
+            fileTextBox.Text = openFileDialog.FileName;
+    }
+    #endregion mandatory CHooser test
+}
