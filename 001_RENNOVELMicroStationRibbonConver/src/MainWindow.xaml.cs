@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.IO;
 
@@ -43,10 +44,17 @@ public partial class MainWindow : Window
             // Pairs missing either path are skipped and not counted in the reported total.
             if (pair?.SourceFile != null && pair?.DestinationFile != null)
             {
-                // Runs on the UI thread, and an exception from any pair stops the loop before the
-                // message is shown.
-                Transformer.Transform(pair.SourceFile, pair.DestinationFile);
-                written++;
+                // Runs on the UI thread; a pair that fails is reported and not counted, and the loop
+                // goes on with the next pair.
+                try
+                {
+                    Transformer.Transform(pair.SourceFile, pair.DestinationFile);
+                    written++;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show($"Processing {pair.SourceFile} failed: {ex.Message}");
+                }
             }
         }
         MessageBox.Show($"Processing {written} files complete.");
@@ -98,9 +106,10 @@ public partial class MainWindow : Window
         BrowseForOpenFile(sourceFileTextBox);
         if (string.IsNullOrEmpty(this.outputFileTextBox.Text))
         {
-            // Prefills the output with the source's bare file name, which the relative-path rule
-            // in addFileButton_Click then puts in the source folder.
-            this.outputFileTextBox.Text = Path.GetFileName(sourceFileTextBox.Text);
+            // Prefills the output with the source's bare file name under another extension, which
+            // the relative-path rule in addFileButton_Click then puts beside the source without
+            // overwriting it; an empty source leaves it empty.
+            this.outputFileTextBox.Text = Path.ChangeExtension(Path.GetFileName(sourceFileTextBox.Text), ".converted.xml");
         }
     }
 
