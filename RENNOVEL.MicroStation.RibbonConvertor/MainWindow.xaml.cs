@@ -63,10 +63,10 @@ public partial class MainWindow : Window
     private void removeSelectedItemButton_Click(object sender, RoutedEventArgs e)
     {
         // Removes by reference, so with duplicate pairs only the selected instance is removed.
-        var index = fileList.SelectedItem as FilePair;
-        if (index != null)
+        var selectedPair = fileList.SelectedItem as FilePair;
+        if (selectedPair != null)
         {
-            this.XmlFilenames.Remove(index);
+            this.XmlFilenames.Remove(selectedPair);
         }
     }
 
@@ -113,7 +113,7 @@ public partial class MainWindow : Window
         }
     }
 
-    #region mandatory Chooser code
+    #region File chooser dialogs
     private void BrowseForOpenFile(System.Windows.Controls.TextBox fileTextBox)
     {
         OpenFileDialog openFileDialog = new OpenFileDialog();
@@ -131,16 +131,16 @@ public partial class MainWindow : Window
 
     private void BrowseForSaveFile(System.Windows.Controls.TextBox fileTextBox)
     {
-        SaveFileDialog openFileDialog = new SaveFileDialog();
+        SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-        openFileDialog.Filter = "XML Files|*.xml";
+        saveFileDialog.Filter = "XML Files|*.xml";
         // Files don't need to exist to save
         // Resolve links.
-        openFileDialog.DereferenceLinks = true;
+        saveFileDialog.DereferenceLinks = true;
         // Path needs to exist.  
-        openFileDialog.CheckPathExists = true;
-        if (openFileDialog.ShowDialog() == true)
-            fileTextBox.Text = openFileDialog.FileName;
+        saveFileDialog.CheckPathExists = true;
+        if (saveFileDialog.ShowDialog() == true)
+            fileTextBox.Text = saveFileDialog.FileName;
     }
-    #endregion mandatory CHooser test
+    #endregion File chooser dialogs
 }
