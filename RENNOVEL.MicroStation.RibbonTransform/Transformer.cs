@@ -59,7 +59,6 @@ namespace RENNOVEL.MicroStation.RibbonTransform
 
         public static string GetResourceTextFile(string filename)
         {
-            string result = string.Empty;
             // Manifest resource names are the namespace prefix plus the file name, so the
             // stylesheet constants must match the embedded file names exactly, spaces included.
             var resourceName = "RENNOVEL.MicroStation.RibbonTransform." + filename;
@@ -72,10 +71,9 @@ namespace RENNOVEL.MicroStation.RibbonTransform
                 }
                 using (StreamReader sr = new StreamReader(stream))
                 {
-                    result = sr.ReadToEnd();
+                    return sr.ReadToEnd();
                 }
             }
-            return result;
         }
     }
 }
